@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty state class; it only marks the type as an IDinoAIState.
+/// </summary>
+public class DeathState : IDinoAIState
+{
+}
