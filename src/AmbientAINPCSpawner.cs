@@ -17,6 +17,10 @@ public class AmbientAINPCSpawner : MonoBehaviour
 
     public void ClearTargets()
     {
+        foreach (Transform _p in allAmbientNPCAI)
+        {
+            _p.GetComponent<Emerald_AI>().ClearTargets();
+        }
     }
 
     void Update()

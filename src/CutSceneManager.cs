@@ -67,5 +67,7 @@ public class CutSceneManager : MonoBehaviour {
         // The center is taken once, at firing, and does not follow the lion afterwards.
         items.indicatormaterial.SetVector("_Center", GamePlayManager.Instance.lion.transform.position);
         GamePlayManager.Instance.levelItems.missileLeftText.gameObject.SetActive(true);
+        TurretScript turret = items.turret[1].GetComponent<TurretScript>();
+        turret.StartCoroutine(turret.FireMissile(6));
     }
 }

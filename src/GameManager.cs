@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour
     {
         isGameover = true;
         GamePlayManager.Instance.SHowHideHUD(false);
-        StartCoroutine(GameOverCorutine());
+        StartCoroutine(ReviveCoroutine());
     }
 
     public void GameOverByTime()

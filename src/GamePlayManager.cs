@@ -56,6 +56,8 @@ public class GamePlayManager : MonoBehaviour
         isLion = true;
         Time.timeScale = 1f;
         _CCS = lion.GetComponent<CharacterControllerScript>();
+        animal = lion.GetComponent<Animal>();
+        _TPS = transformer.GetComponent<vThirdPersonController>();
         spawner = GetComponent<AmbientAINPCSpawner>();
         // Cached once so the health bar can show the lion's health as a fraction of its maximum.
         maxLife = _CCS.maxHealth;
@@ -340,6 +342,10 @@ public class GamePlayManager : MonoBehaviour
     }
     public void EnableUIElements(bool value)
     {
+        foreach (GameObject ui in uiElements.gamePlayUI)
+        {
+            ui.SetActive(value);
+        }
     }
     public void SetCamera(Vector3 positionVector, Vector3 rotationVector)
     {

@@ -218,7 +218,7 @@ public class MainMenu : MonoBehaviour
  
     public void ExitDialogYesButton()
     {
-       
+        Application.Quit();
     }
     public void ShowGDPR()
     {

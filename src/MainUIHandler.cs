@@ -87,7 +87,7 @@ public class MainUIHandler : MonoBehaviour {
 
     public void OnYesExit()
     {
-        
+        Application.Quit();
     }
 
     // Main Menu Panel Code
@@ -226,6 +226,17 @@ public class MainUIHandler : MonoBehaviour {
 
     public void lspUnlockWithVideoPressed()
     {
+        if (ConsoliAds.Instance.IsRewardedVideoAvailable(0))
+        {
+            ConsoliAds.Instance.ShowRewardedVideo(0);
+            ConsoliAds.Instance.LoadRewarded(0);
+            PlayerPrefs.SetInt("LevelIndex", currentlySelectedThumb);
+            lspShowLevelSelectPanel();
+        }
+        else
+        {
+            rewardeVideoPanel.SetActive(true);
+        }
     }
 
     /// <summary>

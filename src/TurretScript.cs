@@ -22,8 +22,7 @@ public class TurretScript : MonoBehaviour
     {
         gpManager = GamePlayManager.Instance;
         ctManager = CutSceneManager.Instance;
-        // Outside a cut scene nothing fires here, so FireMissile must be started by another
-        // script.
+        // Outside a cut scene nothing fires here; CutSceneManager.FireMissiles starts the barrage.
         if (ctManager.isCutScene)
         {
             StartCoroutine(FireMissile(1));

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a class as one of the dino AI states.
+/// </summary>
+public interface IDinoAIState
+{
+}
