@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,31 @@ public abstract class GameTest : IDisposable
         {
             Program.Run(command);
         }
+    }
+
+    /// <summary>
+    /// How many log lines hold the text.
+    /// </summary>
+    protected int Count(string text)
+    {
+        return Log.Split('\n').Count(line => line.Contains(text));
+    }
+
+    protected static void Menu()
+    {
+        Program.Load("MainMenu");
+        Program.Wait(Program.Frame);
+    }
+
+    /// <summary>
+    /// Loads GamePlay with that one-based stage saved, and runs its first frame.
+    /// </summary>
+    protected static GamePlayManager Stage(int levelIndex)
+    {
+        PlayerPrefs.SetInt("LevelIndex", levelIndex);
+        Program.Load("GamePlay");
+        Program.Wait(Program.Frame);
+        return GamePlayManager.Instance;
     }
 
     protected static GameObject Find(string name)
