@@ -31,6 +31,8 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        // A command that failed or a script that threw fails the test too.
+        Assert.DoesNotMatch("Exception|' failed:", Log);
     }
 
     protected string Log { get { return log.ToString(); } }

@@ -53,7 +53,7 @@ namespace UnityEngine
         {
             if (obj != null)
             {
-                Engine.destroyLater.Add(new KeyValuePair<Object, float>(obj, Time.now + t));
+                Engine.destroyLater.Add(new KeyValuePair<Object, double>(obj, Time.now + t));
             }
         }
 
