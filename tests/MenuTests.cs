@@ -105,7 +105,7 @@ public class MenuTests : GameTest
         Assert.NotNull(Find("Loading"));
         Program.Wait(0.1f);
         Assert.Equal("Body1Texture", Get<SkinnedMeshRenderer>("lion").materials[0].mainTexture.name);
-        Assert.Equal("Gun1Texture", GamePlayManager.Instance.gunsMesh[0].material.mainTexture.name);
+        Assert.Equal("Gun1Texture", GamePlayManager.Instance.gunsMesh[0].materials[0].mainTexture.name);
     }
 
     [Fact]

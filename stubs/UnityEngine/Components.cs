@@ -59,7 +59,6 @@ namespace UnityEngine
 
         public Material material
         {
-            get { return materials[0]; }
             set { sharedMaterials = new[] { value }; ownMaterials = true; }
         }
     }
