@@ -16,8 +16,7 @@ public class CharacterControllerScript : MonoBehaviour
     {
         get
         {
-            // Before Awake the lion counts as fully healthy.
-            return animal != null ? animal.life : maxHealth;
+            return animal.life;
         }
     }
 
