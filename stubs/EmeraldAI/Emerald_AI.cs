@@ -10,7 +10,7 @@ public class Emerald_AI : MonoBehaviour
     }
 
     public int startingHealth = 100;
-    public int currentHealth;
+    int currentHealth;
     public Transform target;
     public UnityEvent DeathEvent = new UnityEvent();
     bool isDead;

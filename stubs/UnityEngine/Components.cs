@@ -257,7 +257,7 @@ namespace UnityEngine.AI
     {
         Vector3? destination;
 
-        public float speed = 3.5f;
+        const float speed = 3.5f;
 
         public bool SetDestination(Vector3 target)
         {

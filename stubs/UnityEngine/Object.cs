@@ -249,7 +249,7 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public Transform root { get { return parent == null ? this : parent.root; } }
+        internal Transform root { get { return parent == null ? this : parent.root; } }
         public int childCount { get { return children.Count; } }
 
         public Vector3 position
