@@ -137,6 +137,7 @@ public static partial class Scenes
         ui.shootButton = Btn(controls, "ShootButton", () => gpm.PointerDownShoot(true));
         ui.shootButton.SetActive(false);
         ui.gunbutton = Btn(controls, "GunButton", null);
+        ui.gunbutton.SetActive(false);
         ui.lionAttackbutton = Btn(controls, "LionAttackButton", gpm.AttackInPut);
         ui.robotJumpButton = Btn(controls, "RobotJumpButton", null);
         ui.robotJumpButton.SetActive(false);

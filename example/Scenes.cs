@@ -168,8 +168,8 @@ public static partial class Scenes
         ui.exitPanel = Dialog(canvas, "ExitPanel", "Exit the game?", ("ExitPanelYesButton", "Yes", ui.OnYesExit), ("ExitPanelNoButton", "No", ui.Exit));
 
         ui.levelSelectPanel = Obj("LevelSelectPanel", canvas, false);
-        ui.allThumbs = new UILevelSelectThumb[3];
-        for (int i = 0; i < 3; i++)
+        ui.allThumbs = new UILevelSelectThumb[7];
+        for (int i = 0; i < 7; i++)
         {
             int thumbNum = i + 1;
             GameObject thumb = Btn(ui.levelSelectPanel, "Thumb" + thumbNum, () => ui.lspLevelThumbPressed(thumbNum), "Level " + thumbNum);

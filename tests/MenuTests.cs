@@ -142,7 +142,7 @@ public class MenuTests : GameTest
         Menu();
         Run("click LevelsButton", "click ScrollNextButton");
         Assert.Null(Find("MainMenuPanel"));
-        Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(Handler.allThumbs, t => t.lockImage.gameObject.activeSelf));
+        Assert.Equal(new[] { false, false, true, true, true, true, true }, System.Array.ConvertAll(Handler.allThumbs, t => t.lockImage.gameObject.activeSelf));
         Assert.Contains("ScrollSnap page 2 of 3", Log);
         Run("click Thumb2", "click LevelNextButton");
         Assert.Equal(2, PersistantSingleton<LanletraGlobalGameManager>.Instance.currentLevel);
@@ -154,18 +154,19 @@ public class MenuTests : GameTest
     [Fact]
     public void ThumbsSelectWhenUnlockedOfferTheVideoForTheNextOneOnlyAndIgnoreTheRest()
     {
+        PlayerPrefs.SetInt("LevelIndex", 5);
         Menu();
-        Run("click LevelsButton", "click Thumb2");
-        Assert.True(Handler.allThumbs[1].selectedImage.gameObject.activeSelf);
+        Run("click LevelsButton", "click Thumb6");
+        Assert.True(Handler.allThumbs[5].selectedImage.gameObject.activeSelf);
         Assert.NotNull(Find("UnlockWithVideoButton"));
         Assert.Null(Find("LevelNextButton"));
-        Run("click Thumb3");
-        Assert.Equal(2, Handler.currentlySelectedThumb);
-        Run("click Thumb1");
+        Run("click Thumb7");
+        Assert.Equal(6, Handler.currentlySelectedThumb);
+        Run("click Thumb5");
         Assert.Null(Find("UnlockWithVideoButton"));
         Assert.NotNull(Find("LevelNextButton"));
         Handler.canUnlockWithVideo = false;
-        Run("click Thumb2");
-        Assert.Equal(1, Handler.currentlySelectedThumb);
+        Run("click Thumb6");
+        Assert.Equal(5, Handler.currentlySelectedThumb);
     }
 }

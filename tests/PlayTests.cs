@@ -95,7 +95,9 @@ public class PlayTests : GameTest
     {
         GamePlayManager gpm = Stage(2);
         bl_MiniMap minimap = Get<bl_MiniMap>("MiniMapRoot");
+        Assert.Null(Find("GunButton"));
         Run("move lion 210 0 5", "click TransformButton");
+        Assert.NotNull(Find("GunButton"));
         Assert.Equal(new Vector3(210, 0, 5), Find("Robot").transform.position);
         Assert.Null(Find("lion"));
         Assert.Null(Find("MultiPurposeCamera"));

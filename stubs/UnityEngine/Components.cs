@@ -314,7 +314,13 @@ namespace UnityEngine.UI
     public class Image : Behaviour
     {
         public Sprite sprite;
-        public float fillAmount = 1;
+        float fill = 1;
+
+        public float fillAmount
+        {
+            get { return fill; }
+            set { fill = System.Math.Max(0, System.Math.Min(1, value)); }
+        }
     }
 
     public class Slider : Behaviour
