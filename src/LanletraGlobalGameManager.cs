@@ -10,7 +10,7 @@ public class LanletraGlobalGameManager : PersistantSingleton<LanletraGlobalGameM
     public int getHighestUnlockedLevel()
     {
         // The saved "LevelIndex" is one-based and 0 when nothing is saved, so level 1 is always
-        // unlocked.
-        return Mathf.Max(PlayerPrefs.GetInt("LevelIndex"), 1);
+        // unlocked; it counts on past the last of the seven stages, which stays the highest.
+        return Mathf.Clamp(PlayerPrefs.GetInt("LevelIndex"), 1, 7);
     }
 }

@@ -149,6 +149,10 @@ public class MenuTests : GameTest
         Run("click TakeMissionButton", "wait 0.02");
         Assert.NotNull(Find("GamePlayManager"));
         Assert.Equal(1, PlayerPrefs.GetInt("Tu"));
+        PlayerPrefs.SetInt("LevelIndex", 8);
+        Menu();
+        Run("click LevelsButton");
+        Assert.All(Handler.allThumbs, t => Assert.False(t.lockImage.gameObject.activeSelf));
     }
 
     [Fact]
