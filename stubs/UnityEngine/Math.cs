@@ -182,8 +182,6 @@ namespace UnityEngine
         /// </summary>
         public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 
-        public static int Max(int a, int b) { return Math.Max(a, b); }
-
         public static int Clamp(int value, int min, int max) { return Math.Max(min, Math.Min(max, value)); }
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Max(0, Math.Min(1, t)); }
