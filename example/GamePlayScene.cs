@@ -99,6 +99,10 @@ public static partial class Scenes
         ai.DeathEvent.AddListener(() => GamePlayManager.Instance.KillCounter());
         Col(enemy, 1);
         spawner.ambientAIPrefabs = new[] { enemy };
+        // The soldiers that guard stage 2 fight as the tiger robots do.
+        GameObject foji = Object.Instantiate(enemy, prefabs.transform);
+        foji.name = "Foji";
+        spawner.ambientFojiPrefabs = new[] { foji };
 
         gpm.vThirdpersonCamera = Obj("ThirdPersonCamera");
         gpm.vThirdpersonCamera.AddComponent<Camera>().enabled = false;

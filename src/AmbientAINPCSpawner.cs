@@ -69,7 +69,7 @@ public class AmbientAINPCSpawner : MonoBehaviour
     {
         for (int i = 0; i < fojiSpawnPoint.Length; i++)
         {
-            var _go = Instantiate<GameObject>(ambientAIPrefabs[Random.Range(0, ambientAIPrefabs.Length)],
+            var _go = Instantiate<GameObject>(ambientFojiPrefabs[Random.Range(0, ambientFojiPrefabs.Length)],
                 fojiSpawnPoint[i].transform.position, fojiSpawnPoint[i].transform.rotation,fojiSpawnPoint[i].transform);
             allAmbientNPCAI.Add(_go.transform);
         }

@@ -92,7 +92,7 @@ public class MainMenu : MonoBehaviour
     }
     private void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             AndroidJavaClass class2 = new AndroidJavaClass("org.roid.sharp.ILBridge");
             AndroidJavaObject androidJavaObject = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");

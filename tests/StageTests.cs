@@ -63,6 +63,7 @@ public class StageTests : GameTest
         Assert.NotNull(Find("Stage2"));
         Assert.NotNull(Find("Controls"));
         Assert.Equal(2, gpm.GetComponent<AmbientAINPCSpawner>().allAmbientNPCAI.Count);
+        Assert.All(gpm.GetComponent<AmbientAINPCSpawner>().allAmbientNPCAI, ai => Assert.Equal("Foji", ai.name));
     }
 
     [Fact]
