@@ -217,61 +217,61 @@ public class GameManager : MonoBehaviour
         // The indices below follow the depth-first child order, inactive objects included.
         // Reordering the dialog's children changes which label gets which string, and fewer Text
         // children than indexed throws.
-        Text[] texts = this.gameOverDialog.GetComponentsInChildren<Text>(true);
-        for (int i = 0; i < texts.Length; i++)
+        Text[] gameOverTexts = this.gameOverDialog.GetComponentsInChildren<Text>(true);
+        for (int i = 0; i < gameOverTexts.Length; i++)
         {
-            Debug.Log(" this.gameOverDialog text -------------" + texts[i].text);
+            Debug.Log(" this.gameOverDialog text -------------" + gameOverTexts[i].text);
         }
-        texts[0].text = "任务失败";
-        texts[1].text = "主页";
-        texts[2].text = "重试";
+        gameOverTexts[0].text = "任务失败";
+        gameOverTexts[1].text = "主页";
+        gameOverTexts[2].text = "重试";
         this.gameOverDialog.GetComponentsInChildren<Button>(true)[2].gameObject.SetActive(false);
 
-        Text[] texts5 = this.pauseDialog.GetComponentsInChildren<Text>(true);
-        for (int i = 0; i < texts5.Length; i++)
+        Text[] pauseTexts = this.pauseDialog.GetComponentsInChildren<Text>(true);
+        for (int i = 0; i < pauseTexts.Length; i++)
         {
-            Debug.Log(" this.pauseDialog text -------------" + texts5[i].text);
+            Debug.Log(" this.pauseDialog text -------------" + pauseTexts[i].text);
         }
-        texts5[0].text = "暂停";
-        texts5[1].text = "主页";
-        texts5[2].text = "重试";
-        texts5[3].text = "继续";
+        pauseTexts[0].text = "暂停";
+        pauseTexts[1].text = "主页";
+        pauseTexts[2].text = "重试";
+        pauseTexts[3].text = "继续";
 
-        Text[] texts1 = this.levelCompleteDialog.GetComponentsInChildren<Text>(true);
-        for (int i = 0; i < texts1.Length; i++)
+        Text[] levelCompleteTexts = this.levelCompleteDialog.GetComponentsInChildren<Text>(true);
+        for (int i = 0; i < levelCompleteTexts.Length; i++)
         {
-            Debug.Log(" this.levelCompleteDialog text -------------" + texts1[i].text);
+            Debug.Log(" this.levelCompleteDialog text -------------" + levelCompleteTexts[i].text);
         }
-        texts1[0].text = "任务成功"; //任务成功
-        texts1[1].text = "主页"; ; //主页
-        texts1[2].text = "重试"; ; //重试
-        texts1[3].text = "下一关"; ; //下一关
+        levelCompleteTexts[0].text = "任务成功"; //任务成功
+        levelCompleteTexts[1].text = "主页"; //主页
+        levelCompleteTexts[2].text = "重试"; //重试
+        levelCompleteTexts[3].text = "下一关"; //下一关
         Debug.Log("game manager GameObject-----------");
 
 
         // Only labels exactly equal to "OK" are replaced.
-        Text[] texts11 = GameObject.Find("Canvas").GetComponentsInChildren<Text>(true);
-        for (int i = 0; i < texts11.Length; i++)
+        Text[] canvasTexts = GameObject.Find("Canvas").GetComponentsInChildren<Text>(true);
+        for (int i = 0; i < canvasTexts.Length; i++)
         {
-            if (texts11[i].text == "OK")
+            if (canvasTexts[i].text == "OK")
             {
-                texts11[i].text = "确定";
+                canvasTexts[i].text = "确定";
             }
 
-            Debug.Log("Canvas text -------------" + texts11[i].text);
+            Debug.Log("Canvas text -------------" + canvasTexts[i].text);
         }
 
         // Only active GameObjects are returned. A Text is reached once per ancestor, but after the
         // first rename it no longer matches "Health".
         foreach (GameObject go in FindObjectsOfType(typeof(GameObject)) as GameObject[])
         {
-            Text[] texts12 = go.GetComponentsInChildren<Text>(true);
-            for (int i = 0; i < texts12.Length; i++)
+            Text[] childTexts = go.GetComponentsInChildren<Text>(true);
+            for (int i = 0; i < childTexts.Length; i++)
             {
-                if (texts12[i].text == "Health")
+                if (childTexts[i].text == "Health")
                 {
                     Debug.Log("gameObject name ------------" + go.gameObject.name);
-                    texts12[i].text = "生命";
+                    childTexts[i].text = "生命";
                 }
             }
         }
