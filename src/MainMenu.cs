@@ -61,32 +61,32 @@ public class MainMenu : MonoBehaviour
         // reordering the hierarchy changes which label gets the text.
         GameObject.Find("MainMenu").GetComponentsInChildren<Text>(true)[0].text ="开始";
 
-        Text[] _cctext = characterSlection.GetComponentsInChildren<Text>(true);
-        _cctext[0].text = "角色选择";
-        _cctext[1].text = "选择";
-        _cctext[7].text = "返回";
+        Text[] characterTexts = characterSlection.GetComponentsInChildren<Text>(true);
+        characterTexts[0].text = "角色选择";
+        characterTexts[1].text = "选择";
+        characterTexts[7].text = "返回";
 
         // Buttons 1 and 2 under MainMenu are hidden by child order.
-        Button[] componentsInChildren = GameObject.Find("MainMenu").GetComponentsInChildren<Button>(true);
-        componentsInChildren[1].gameObject.SetActive(false);
-        componentsInChildren[2].gameObject.SetActive(false);
+        Button[] menuButtons = GameObject.Find("MainMenu").GetComponentsInChildren<Button>(true);
+        menuButtons[1].gameObject.SetActive(false);
+        menuButtons[2].gameObject.SetActive(false);
         GameObject.Find("Canvas (1)").gameObject.SetActive(false);
 
 
 
-        Button[] componentsInChildren3 = characterSlection.GetComponentsInChildren<Button>(true);
-        for (int j = 0; j < componentsInChildren3.Length; j++)
+        Button[] characterButtons = characterSlection.GetComponentsInChildren<Button>(true);
+        for (int j = 0; j < characterButtons.Length; j++)
         {
-            Debug.Log("componentsInChildren3 name ------------" + componentsInChildren3[j].name);
+            Debug.Log("componentsInChildren3 name ------------" + characterButtons[j].name);
         }
         // Button 2 calls back, which sets isMenu again so the sound toggle reappears.
-        componentsInChildren3[2].onClick.AddListener( new UnityEngine.Events.UnityAction(back));
-        Vector3 pos = componentsInChildren3[3].gameObject.transform.position;
+        characterButtons[2].onClick.AddListener(back);
+        Vector3 pos = characterButtons[3].gameObject.transform.position;
         // Buttons 3 and 4 are moved 150 units apart horizontally in world space.
-        componentsInChildren3[3].gameObject.transform.position = new Vector3(pos.x-150,pos.y,pos.z);
+        characterButtons[3].gameObject.transform.position = new Vector3(pos.x-150,pos.y,pos.z);
 
-        Vector3 pos2 = componentsInChildren3[4].gameObject.transform.position;
-        componentsInChildren3[4].gameObject.transform.position = new Vector3(pos2.x+150, pos2.y, pos2.z);
+        Vector3 pos2 = characterButtons[4].gameObject.transform.position;
+        characterButtons[4].gameObject.transform.position = new Vector3(pos2.x+150, pos2.y, pos2.z);
 
 
     }
@@ -94,12 +94,9 @@ public class MainMenu : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            AndroidJavaClass class2 = new AndroidJavaClass("org.roid.sharp.ILBridge");
-            AndroidJavaObject androidJavaObject = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-            class2.CallStatic("exit", new object[]
-            {
-                androidJavaObject
-            });
+            AndroidJavaClass bridge = new AndroidJavaClass("org.roid.sharp.ILBridge");
+            AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+            bridge.CallStatic("exit", activity);
         }
     }
     public void PlayButton()
