@@ -19,14 +19,14 @@ public class DeleteAndCreateInSameFrame : MonoBehaviour
 	{
 		while (true)
 		{
-			SpawnPool instance = Instantiate(poolPrefab) as SpawnPool;
+			SpawnPool instance = Instantiate(poolPrefab);
 			yield return new WaitForSeconds(2);
 			
 			// destroy it
 			PoolManager.Pools.Destroy(instance.poolName);
 			
 			// re-instantiate the prefab
-			instance = Instantiate(poolPrefab) as SpawnPool;
+			instance = Instantiate(poolPrefab);
 			yield return new WaitForSeconds(2);
 			
 			PoolManager.Pools.DestroyAll();

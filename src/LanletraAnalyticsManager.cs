@@ -10,12 +10,12 @@ public static class LanletraAnalyticsManager
     public static void reportLevelComplete(int levelNo, int timeTaken)
     {
         // Time is bucketed to tens and sent as the second progression tier, e.g. 47 becomes "50".
-        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, levelNo.ToString(), RoundOff((int) timeTaken, 10).ToString());
+        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, levelNo.ToString(), RoundOff(timeTaken, 10).ToString());
     }
 
     public static void reportLevelFail(int levelNo, int timeTaken)
     {
-        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, levelNo.ToString(), RoundOff((int) timeTaken,10).ToString());
+        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, levelNo.ToString(), RoundOff(timeTaken,10).ToString());
     }
 
     public static void reportLevelStart(int levelNo)
@@ -88,6 +88,6 @@ public static class LanletraAnalyticsManager
     /// </summary>
     public static int RoundOff(int i, int roundTo = 10)
     {
-        return (((int)Mathf.Round(((float)i / (float)roundTo))) * roundTo);
+        return (((int)Mathf.Round(((float)i / roundTo))) * roundTo);
     }
 }

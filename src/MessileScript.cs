@@ -65,7 +65,7 @@ public class MessileScript : MonoBehaviour
 					o.transform.GetChild (0).gameObject.SetActive (false);
 					Destroy (o.GetComponent<Rigidbody> ());
 					o.transform.GetChild (1).gameObject.SetActive (true);
-					GameObject s = (GameObject)Instantiate (explossionPrefab, transform.position, Quaternion.identity);
+					GameObject s = Instantiate (explossionPrefab, transform.position, Quaternion.identity);
 					Destroy (s, 2f);
 					Destroy (other.GetComponentInParent<CameraMover> ());
 					CutSceneManager.Instance.isCutScene = false;
@@ -75,7 +75,7 @@ public class MessileScript : MonoBehaviour
 					Destroy (gameObject, 10);
 				}
 		if (other.gameObject.CompareTag ("BombTarget")) {
-			GameObject s = (GameObject)Instantiate (explossionPrefab, transform.position, Quaternion.identity);
+			GameObject s = Instantiate (explossionPrefab, transform.position, Quaternion.identity);
 			Destroy (s, 2f);
 			Destroy(gameObject);
 		}

@@ -58,7 +58,7 @@ public class TurretScript : MonoBehaviour
                 missileObj.GetComponent<MessileScript>().SetTarget(playerHitTargets);
                 // Centres the area on the lion and moves the hit target there, so each missile
                 // aims where the lion stood at launch.
-                ctManager.items.indicatormaterial.SetVector("_Center", (Vector4)gpManager.lion.transform.position);
+                ctManager.items.indicatormaterial.SetVector("_Center", gpManager.lion.transform.position);
                 playerHitTargets.transform.position = gpManager.lion.transform.position;
                 // Shows count - i, so with count 6 it reads 6, 5 ... 1 and never 0.
                 gpManager.levelItems.missileLeftText.text = "Missiles Left: " + (count - i) + " /6";
