@@ -32,18 +32,18 @@ public class CutSceneManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// index1 is the camera turned off and index the one turned on. The player gets control 7
-    /// seconds after the call.
+    /// changeCameraIndex is the camera turned off and toChangeCameraIndex the one turned on. The
+    /// player gets control 7 seconds after the call.
     /// </summary>
-    IEnumerator ChangeCameraCorroutine(int index1, int index) {
+    IEnumerator ChangeCameraCorroutine(int changeCameraIndex, int toChangeCameraIndex) {
         yield return new WaitForSeconds(5.0f);
         items.fader.SetActive(true);
         items.turret[0].SetActive(false);
         items.turret[1].SetActive(true);
-        items.cutSceneCamera[index1].gameObject.SetActive(false);
+        items.cutSceneCamera[changeCameraIndex].gameObject.SetActive(false);
         yield return new WaitForSeconds(2.0f);
         Debug.Log("this.items.cutSceneCamera.Length------------" + items.cutSceneCamera.Length);
-        items.cutSceneCamera[index].gameObject.SetActive(true);
+        items.cutSceneCamera[toChangeCameraIndex].gameObject.SetActive(true);
         GamePlayManager.Instance.EnablePlayer();
         GamePlayManager.Instance.uiElements.startImage.SetActive(true);
         // Only active objects are found, but inactive child Text is included. A Text under several

@@ -26,10 +26,10 @@ public class PlaySoundClipSMB : StateMachineBehaviour
         if (t > waitTime)
         {
             animator.SetTrigger(parameterName);
-            PlayAudioCoRoutine();
+            PlayClip();
         }
     }
-    void PlayAudioCoRoutine()
+    void PlayClip()
     {
         audio.PlayOneShot(clip);
         t = 0;

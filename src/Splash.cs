@@ -16,13 +16,13 @@ public class Splash : MonoBehaviour
     {
         // Restores normal time so the next scene does not start paused.
         Time.timeScale = 1;
-        Slider bim = GetComponentInChildren<Slider>();
+        Slider loadingSlider = GetComponentInChildren<Slider>();
         AsyncOperation async = SceneManager.LoadSceneAsync(sceneName);
 
         while (!async.isDone)
         {
             // progress is a fraction, so the child Slider should span 0 to 1.
-            bim.value = async.progress;
+            loadingSlider.value = async.progress;
             yield return null;
         }
     }
